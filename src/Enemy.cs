@@ -1,4 +1,5 @@
 using UnityEngine;
+using Rentelor;
 
 #pragma warning disable 618 
 

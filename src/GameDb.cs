@@ -1,5 +1,5 @@
 using UnityEngine;
-using OG;
+using static OG;
 
 public class GameDb
 {

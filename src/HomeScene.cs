@@ -1,5 +1,5 @@
 using UnityEngine;
-using OG;
+using static OG;
 using Rentelor;
 using UnityEngine.UI;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Rentelor;
-using OG;
+using static OG;
 
 public static class OGConstant
 {
@@ -23,8 +23,8 @@ public static class OGConstant
     #endregion  // SECTION1: OUR STATIC VARIABLES
 
     #region SECTION2: OGEDITOR_APP_CONFIG
-    // The hostname that our app mostly interacts with
-    public readonly static string OGServerHostName = "http://gameserver.example";
+    // The hostname that our app mostly interacts with; the setting OG_SERVER_HOST points it elsewhere
+    public readonly static string OGServerHostName = System.Environment.GetEnvironmentVariable("OG_SERVER_HOST") ?? "http://gameserver.example";
 
     // The app stuffs
     public readonly static string AppVersion = "2.0";                      // Current app's version

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using OG;
+using static OG;
 using Rentelor;
 
 public class ResultScene : BaseScene
@@ -101,7 +101,7 @@ public class ResultScene : BaseScene
             LeanTween.moveLocalY(normalBannerGroup, 150, 0.25f);
         }
 
-        Datastore.db.avgScore = ((Datastore.db.avgScore * 8) + (CannonHero.Instance.curScore * 8)) / 10;
+        Datastore.db.avgScore = ((Datastore.db.avgScore * 8) + (CannonHero.Instance.curScore * 2)) / 10;
 
         // Touch stats DB (lastScore, totalEnemyKilled) 
         Stats.db.LastScore = CannonHero.Instance.curScore;

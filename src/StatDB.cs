@@ -14,7 +14,7 @@ public class StatDB : MonoBehaviour
 		stat.text = string.Empty;
 		stat.text +=   "\navgScore: " 			+ OG.Datastore.db.avgScore
 					 + "\nhighscore: " 			+ OG.Stats.db.highscore
-					 + "\nlastHighscore: " 		+ OG.Stats.db.highscore
+					 + "\nlastHighscore: " 		+ OG.Stats.db.lastHighscore
 					 + "\nnumOfNewHighscores: " 	+ OG.Stats.db.numOfNewHighscores
 					 + "\nnumOfRetries: " 		+ OG.Stats.db.numOfRetries
 					 + "\ntotalCoinsEarned: " 	+ OG.Stats.db.totalCoinsEarned

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks the developer backdoor of the OG technology kit.
+/// </summary>
+public interface IOGBackdoor
+{
+}
