@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's 2D physics: dynamic bodies fall and move each fixed step, and
 // box colliders that begin to overlap send OnTriggerEnter2D or OnCollisionEnter2D to both objects.
 // There is no collision response.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -47,10 +46,9 @@ namespace UnityEngine
 
         internal Vector2[] Corners()
         {
-            Vector3 s = transform.lossyScale;
             float hx = size.x / 2, hy = size.y / 2;
             return new[] { new Vector2(-hx, -hy), new Vector2(hx, -hy), new Vector2(hx, hy), new Vector2(-hx, hy) }
-                .Select(c => (Vector2)transform.TransformPoint(new Vector3((offset.x + c.x) , (offset.y + c.y), 0)))
+                .Select(c => (Vector2)transform.TransformPoint(offset + c))
                 .ToArray();
         }
     }

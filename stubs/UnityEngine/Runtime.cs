@@ -62,8 +62,6 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { Prefs[key] = JsonSerializer.SerializeToElement(value); }
 
-        public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-
         public static void DeleteKey(string key) { Prefs.Remove(key); }
 
         public static void Save()

@@ -81,7 +81,7 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.EventSystems
 {
-    public enum EventTriggerType { PointerDown = 2, PointerUp = 3, Drag = 5, EndDrag = 14 }
+    public enum EventTriggerType { PointerDown, PointerUp, Drag, EndDrag }
 
     public class BaseEventData { }
 
