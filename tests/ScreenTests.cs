@@ -82,4 +82,17 @@ public class ScreenTests
         Assert.Equal(50, RunTests.Coins(screens[2]));
         Assert.Contains("text scoreText: 1", screens[3]);
     }
+
+    [Fact]
+    public void TheCreditsReadoutShowsTheLastHighscoreAndTheAverageWeighsANewScoreByTwoTenths()
+    {
+        using var game = new Game();
+        File.WriteAllText(Path.Combine(game.DataPath, "GameDb.json"),
+            "{\"dbDsVersion\": 2, \"curCoin\": 100, \"bestScore\": 41, \"avgScore\": 5, \"heroUnlock\": [true, false, false, false, false, false, false, false, false, false]}");
+        var screens = Game.Screens(game.Play(Game.Join(Game.StartRun, Game.Shot(0.467), Game.Shot(0.1),
+            new[] { "click homeButton", "wait 1", "click creditButton", "wait 0.1", "show" })));
+
+        // (5 * 8 + 2 * 2) / 10 = 4; the last highscore is this run's 2, the highscore stays 0.
+        Assert.StartsWith("text statDB: \\navgScore: 4\\nhighscore: 0\\nlastHighscore: 2\\n", System.Array.Find(screens[0], l => l.StartsWith("text statDB")));
+    }
 }
