@@ -283,7 +283,7 @@ namespace UnityEngine
                 case WaitForFixedUpdate _: return fixedStep;
                 case WaitForSeconds _: return !fixedStep && Time.time >= waitUntil;
                 case Coroutine c: return c.done;
-                case WWW www: return www.isDone;
+                case WWW www: return !fixedStep && www.Finish();
                 default: return !fixedStep;
             }
         }

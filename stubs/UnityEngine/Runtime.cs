@@ -154,7 +154,10 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A real HTTP request; a coroutine that yields it waits until it is done.</summary>
+    /// <summary>
+    /// A real HTTP request. A coroutine that yields it resumes on the next frame, which waits for the
+    /// answer, so that a run repeats the same way however fast the frames go.
+    /// </summary>
     public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -190,6 +193,8 @@ namespace UnityEngine
         }
 
         public bool isDone { get { return request.IsCompleted; } }
+
+        internal bool Finish() { request.Wait(); return true; }
         public string text { get { return isDone ? request.Result.text : ""; } }
         public string error { get { return isDone ? request.Result.error : null; } }
 
