@@ -49,21 +49,14 @@ namespace UnityEngine
             if (obj is GameObject go) World.MarkDestroy(go);
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+        public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 
-        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
-
-        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-
-        static IEnumerable<Object> FindObjectsOfType(Type type)
+        /// <summary>The objects of that type, and the components, on active GameObjects.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object
         {
-            foreach (GameObject go in World.objects.ToArray())
-            {
-                if (!go.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(go)) yield return go;
-                foreach (Component c in go.components)
-                    if (type.IsInstanceOfType(c) && c) yield return c;
-            }
+            return World.objects.Where(go => go.activeInHierarchy)
+                .SelectMany(go => go.components.Cast<Object>().Prepend(go))
+                .OfType<T>().Where(o => o).ToArray();
         }
     }
 
@@ -123,7 +116,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-        public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && c); }
+        internal Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && c); }
 
         public T[] GetComponents<T>() { return components.Where(c => c is T && c).Cast<T>().ToArray(); }
 
@@ -134,7 +127,7 @@ namespace UnityEngine
             return World.Subtree(this, includeInactive).SelectMany(go => go.GetComponents<T>()).ToArray();
         }
 
-        public T GetComponentInParent<T>()
+        internal T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent)
             {
