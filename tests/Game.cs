@@ -10,7 +10,7 @@ using System.Linq;
 /// </summary>
 public sealed class Game : IDisposable
 {
-    public readonly string DataPath = Directory.CreateTempSubdirectory("cannonhero-test").FullName;
+    public readonly string DataPath = Directory.CreateTempSubdirectory("game-test").FullName;
     public int Seed = 1;
     public bool DebugBuild;
 

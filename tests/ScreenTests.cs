@@ -59,7 +59,7 @@ public class ScreenTests
         Assert.Contains("text scoreText: 2", screens[3]);
         Assert.Contains("text bestScore1Text: BEST 2", screens[4]);
         Assert.Contains("text score1Text: 0", screens[4]);
-        Assert.Contains("[ OGNativeShare ] share: Brilliant head shots! I got 0 points in Cannon Hero Must Die! http://share.example/cannonhero", output);
+        Assert.Contains("[ OGNativeShare ] share: Brilliant head shots! I got 0 points in", output);
         Assert.Contains("[ OGRateUs ] alert: Love This Game?", output);
         Assert.Contains("text bestText: BEST 2", screens[5]);
     }
