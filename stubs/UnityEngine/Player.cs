@@ -32,7 +32,14 @@ namespace UnityEngine
                 line = line.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
                 if (line == "quit") break;
-                Command(line);
+                try
+                {
+                    Command(line);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
             }
             PlayerPrefs.Save();
         }
