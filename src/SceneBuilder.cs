@@ -260,7 +260,7 @@ public static class SceneBuilder
 		game.darkFireballObj = Shot<DarkFireball>("DarkFireballATK", 0.5f).gameObject;
 		game.rocketObj = Shot<Fireball>("RocketATK", 0.4f).gameObject;
 		game.sniperBulletObj = Shot<Fireball>("SniperBulletATK", 1.5f).gameObject;
-		game.electricBallObj = Shot<Fireball>("ElectricBallATK", 1).gameObject;
+		game.electricBallObj = Beam("ElectricBallATK").gameObject;
 		game.fireworkRocketObj = Shot<FireworkRocket>("FireworkRocketATK", 0.4f).gameObject;
 		game.sniperXBulletObj = Shot<SnipeX>("SniperXBulletATK", 1.5f).gameObject;
 		game.laserBallObj = Shot<LaserBall>("LaserBallATK", 1).gameObject;
@@ -268,13 +268,7 @@ public static class SceneBuilder
 		game.sharkRocketObj = Shot<SharkRocket>("SharkRocketATK", 1).gameObject;
 		game.sharkRocketObj.GetComponent<Rigidbody2D>().gravityScale = 0;
 
-		// The laser grows along its length from the gun's muzzle and does not fall.
-		Laser laser = Shot<Laser>("LaserATK", 1);
-		laser.GetComponent<Rigidbody2D>().gravityScale = 0;
-		laser.GetComponent<Collider2D>().size = new Vector2(1, 1);
-		laser.GetComponent<Collider2D>().offset = new Vector2(0.5f, 0);
-		laser.transform.localScale = new Vector3(0.5f, 1, 1);
-		game.laserObj = laser.gameObject;
+		game.laserObj = Beam("LaserATK").gameObject;
 
 		game.enemyObj = EnemyPrefab();
 	}
@@ -298,6 +292,20 @@ public static class SceneBuilder
 		if (shot is DarkFireball darkFireball) darkFireball.tail = tail;
 		if (shot is FireworkRocket fireworkRocket) fireworkRocket.tail = tail;
 		return shot;
+	}
+
+	/// <summary>
+	/// The laser, and the witch's electric ball that travels as the laser does: it grows along its
+	/// length from the gun's muzzle and does not fall.
+	/// </summary>
+	static Laser Beam(string name)
+	{
+		Laser beam = Shot<Laser>(name, 1);
+		beam.GetComponent<Rigidbody2D>().gravityScale = 0;
+		beam.GetComponent<Collider2D>().size = new Vector2(1, 1);
+		beam.GetComponent<Collider2D>().offset = new Vector2(0.5f, 0);
+		beam.transform.localScale = new Vector3(0.5f, 1, 1);
+		return beam;
 	}
 
 	/// <summary>The enemy: a body that shots hit, and five parts, the head a trigger of its own.</summary>

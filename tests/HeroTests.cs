@@ -16,6 +16,7 @@ public class HeroTests
     [InlineData("HeroAssassin", 0.35)]
     [InlineData("HeroMarauder", 0.3)]
     [InlineData("HeroReaper", 0.55)]
+    [InlineData("HeroWitch", 0.3)]
     public void ShotScoresOnAHitAndTheRunEndsOnAMiss(string hero, double hold)
     {
         using var game = new Game();
@@ -24,16 +25,5 @@ public class HeroTests
 
         Assert.Contains("text scoreText: 1", screens[0]);
         Assert.Contains("text score2Text: 1", screens[1]);
-    }
-
-    /// <summary>HeroWitch gives its electric ball no force, so the ball drops and every shot misses.</summary>
-    [Fact]
-    public void WitchsBallDropsAndMisses()
-    {
-        using var game = new Game();
-        var screens = Game.Screens(game.Play(Game.Join(Game.Choose("HeroWitch"), Game.StartRun, Game.Shot(0.4), new[] { "show" })));
-
-        Assert.Contains("text titleText: GAME OVER", screens[0]);
-        Assert.Contains("text score1Text: 0", screens[0]);
     }
 }
