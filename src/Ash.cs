@@ -38,7 +38,7 @@ public class Ash : MonoBehaviour
 				transform.localScale -= new Vector3(0.015f, 0.015f, 0.015f);
 			// At 0.01 alpha per physics step, a fully opaque flake is gone after about 100 steps.
 			sr.color -= new Color(0, 0, 0, 0.01f);
-			if (sr.color.a < 0)
+			if (sr.color.a <= 0)
 				Destroy(gameObject);
 		}
 	}

@@ -42,7 +42,7 @@ public class Explode : MonoBehaviour {
 				transform.localScale -= new Vector3(0.05f, 0.05f, 0.05f);
 			// RGB darkens as alpha falls. At 0.025 per step, full alpha lasts 40 steps.
 			sr.color -= new Color(0.03f, 0.03f, 0.03f, 0.025f);
-			if (sr.color.a < 0)
+			if (sr.color.a <= 0)
 				Destroy(gameObject);
 		}
 	}

@@ -35,7 +35,7 @@ public class Fire : MonoBehaviour
 			// Green and blue drop faster than red, pushing the flame toward red over about 67
 			// steps of 0.015 alpha.
 			sr.color -= new Color(0.005f, 0.025f, 0.015f, 0.015f);
-			if (sr.color.a < 0)
+			if (sr.color.a <= 0)
 				Destroy(gameObject);
 		}
 	}

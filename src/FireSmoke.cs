@@ -39,7 +39,7 @@ public class FireSmoke : MonoBehaviour
 			// Blue drops ten times faster than red or green. With the default spd of 0.025, the
 			// puff lasts 40 steps.
 			sr.color -= new Color(0.01f, 0.01f, 0.15f, spd);
-			if (sr.color.a < 0)
+			if (sr.color.a <= 0)
 				Destroy(gameObject);
 		}
 	}

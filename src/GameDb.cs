@@ -45,7 +45,7 @@ public class GameDb
             Datastore.db.heroUsedIdx = 0;
 
             // Initial money
-            Datastore.db.curCoin = 999999999;
+            Datastore.db.curCoin = OGConstant.initialCoin;
 
             // Turn on sounds
             Datastore.db.isSoundOff = false;
@@ -120,8 +120,9 @@ public class GameDb
                     break;
 
                 default:
+                    // Already stamped current, so the step below is skipped.
                     Datastore.db.dbDsVersion = OGConstant.OGDatastoreAppDsVersion;
-                    break;
+                    continue;
             }
 
             Datastore.db.dbDsVersion += 1;

@@ -144,9 +144,12 @@ public class HeroReaper : Hero
 	{
 		while (true)
 		{
-            // While paused this waits one frame, then carries on with the same iteration.
+            // While paused this waits one frame at a time and the gears stay still.
             if (Singleton<CannonHero>.Instance.isPaused)
+            {
                 yield return null;
+                continue;
+            }
             
 			// The gears spin only while aiming and below 90 degrees, at 2x and 3x the aim speed.
 			if (isAction && shootAngle < 90f)

@@ -53,9 +53,8 @@ public class HeroWitch : Hero
             if (IsOnBravoFire())
             {
                 _electricBall.transform.localScale *= 1.5f;
-                // gunForce is multiplied inside the loop, so the doubling compounds: the puffs get
-                // 100, 200, 400 and so on, up to 51200 for the tenth.
-                gunForce *= 2f;
+                // Pushed once more, so each puff gets twice the base force, 100.
+                _electricBall.GetComponent<Rigidbody2D>().AddForce(gunForce);
             }
             _electricBall.GetComponent<Rigidbody2D>().AddForce(gunForce);
 			// The smoke spawns slightly ahead of the muzzle, with an x offset of -0.25..0.5 and a

@@ -23,6 +23,7 @@ public class HomeScene : BaseScene {
 	private Vector3 ori_shop_pos;
 	private Vector3 ori_sound_pos;
 	private Vector3 ori_music_pos;
+	private Vector3 ori_title_pos;
 
 	private float spd = 0.5f;
 
@@ -37,6 +38,7 @@ public class HomeScene : BaseScene {
 		this.ori_sound_pos = this.soundButton.transform.localPosition;
 		this.ori_music_pos = this.musicButton.transform.localPosition;
 		this.ori_shop_pos = this.shopButton.transform.localPosition;
+		this.ori_title_pos = this.titleImage.transform.localPosition;
 	}
 
 	public override void Open()
@@ -53,6 +55,10 @@ public class HomeScene : BaseScene {
 		this.newCharNoteImage.gameObject.SetActive(false);
 
 		this.bestText.text = "BEST " + Datastore.db.bestScore;
+		// Ends the title's bob from an earlier open and puts it back at its laid-out height, so
+		// OnOpenEnd starts a single bob again.
+		LeanTween.cancel(this.titleImage.gameObject);
+		this.titleImage.transform.localPosition = this.ori_title_pos;
 		
 		// Starts fully black every time, then fades out over one second regardless of prior alpha.
 		this.black_mask.color = Color.black;

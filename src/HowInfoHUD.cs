@@ -50,7 +50,7 @@ public class HowInfoHUD : MonoBehaviour
 	
 	
 	private void UpdateTips () {
-		if (OG.Datastore.db.bestScore < 50) {
+		if (OG.Datastore.db.bestScore >= 5 && OG.Datastore.db.bestScore < 50) {
 			// Random.Range(0, 100) gives 0..99, so modulo 5 always lands on one of the five cases.
 			switch (Random.Range(0, 100) % 5) {
 			case 0:

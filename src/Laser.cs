@@ -30,7 +30,7 @@ public class Laser : MonoBehaviour {
         }
         
         // Starting from full alpha, alpha falls by 0.025 per step, so it takes about 41 steps.
-        // Destruction waits until alpha is below zero, not at zero.
+        // It is destroyed once alpha reaches zero or below.
         if (isHit) {
             if (sr.color.a > 0) {
                 if (transform.localScale.y > 0) {
@@ -38,7 +38,7 @@ public class Laser : MonoBehaviour {
                 }
                 sr.color -= new Color(0, 0, 0, 0.025f);
 
-                if (sr.color.a < 0) {
+                if (sr.color.a <= 0) {
                     Destroy(gameObject);
                 }
             }

@@ -485,11 +485,12 @@ public class ZenneRoMgr : Singleton<ZenneRoMgr> {
    }
 
    public GameObject InstantiatePrefab(string prefabName) {
-      GameObject prefab = Instantiate(Resources.Load(prefabName)) as GameObject;
+      GameObject prefab = Resources.Load(prefabName) as GameObject;
       if (prefab == null) { 
          Debug.LogErrorFormat("[ OGUtil ] Failed to instantiate prefab ({0}), kindly check {0} exist in Resources folder.", prefabName);
          return null;
       }
+      prefab = Instantiate(prefab);
       // Replaces the "(Clone)" suffix that Instantiate adds, so the object carries the prefab
       // name.
       prefab.name = prefabName;

@@ -32,6 +32,13 @@ public sealed class Game : IDisposable
 
     public string DataFile(string name) { return File.ReadAllText(Path.Combine(DataPath, name)); }
 
+    /// <summary>Writes a current save that holds these coins and has only the first hero unlocked; a fresh one holds none.</summary>
+    public void SaveCoins(int coins)
+    {
+        File.WriteAllText(Path.Combine(DataPath, "GameDb.json"), "{\"dbDsVersion\": 2, \"curCoin\": " + coins
+            + ", \"heroUnlock\": [true, false, false, false, false, false, false, false, false, false], \"themeID\": 5}");
+    }
+
     public void Dispose() { Directory.Delete(DataPath, true); }
 
     /// <summary>Waits out the home screen's slide-in and starts a run.</summary>

@@ -20,6 +20,7 @@ public class HeroTests
     public void ShotScoresOnAHitAndTheRunEndsOnAMiss(string hero, double hold)
     {
         using var game = new Game();
+        game.SaveCoins(1500);
         var screens = Game.Screens(game.Play(Game.Join(Game.Choose(hero), Game.StartRun,
             Game.Shot(hold), new[] { "show" }, Game.Shot(0.1), new[] { "show" })));
 

@@ -33,11 +33,12 @@ public class KitTests
     public void CoinsHeroesAndBestScoreSurviveARestart()
     {
         using var game = new Game();
+        game.SaveCoins(100);
         game.Play(Game.Join(Game.Choose("HeroWizard"), Game.StartRun, Game.Shot(0.567), Game.Shot(0.1)));
         var screens = Game.Screens(game.Play("wait 1", "show", "click shopButton", "click HeroWizardButton", "show"));
 
         Assert.Contains("text bestText: BEST 2", screens[0]);
-        Assert.Equal(999999999 - 100 + 1, RunTests.Coins(screens[0]));
+        Assert.Equal(100 - 100 + 1, RunTests.Coins(screens[0]));
         Assert.Contains("text selectText: SELECT", screens[1]);
     }
 
@@ -55,7 +56,7 @@ public class KitTests
         Assert.Contains("text selectText: SELECT", screens[1]);
         Assert.Contains("text priceText: 1500", screens[2]);
         Assert.StartsWith("text statDB: \\navgScore: 20\\n", System.Array.Find(screens[3], l => l.StartsWith("text statDB")));
-        Assert.Equal(999999999, RunTests.Coins(screens[4]));
+        Assert.Equal(0, RunTests.Coins(screens[4]));
         string save = game.DataFile("GameDb.json");
         Assert.Contains("\"dbDsVersion\": 2", save);
         Assert.Contains("\"bestScore\": 0", save);

@@ -44,8 +44,8 @@ public class RunTests
         var screens = Game.Screens(game.Play(Game.Join(Game.StartRun, Game.Shot(0.35, 0.6), new[] { "show", "wait 3", "show" })));
 
         Assert.Contains("text info1Text: +1 pt", screens[0]);
-        Assert.Equal(999999999, Coins(screens[0]));
-        Assert.Equal(1000000000, Coins(screens[1]));
+        Assert.Equal(0, Coins(screens[0]));
+        Assert.Equal(1, Coins(screens[1]));
     }
 
     internal static long Coins(string[] screen)

@@ -43,6 +43,7 @@ public class ScreenTests
     public void ResultShowsNewBestThenTheNormalBannerRevivesForFiftyThenAHundredAndGoesOn()
     {
         using var game = new Game();
+        game.SaveCoins(150);
         string output = game.Play(Game.Join(Game.StartRun, Game.Shot(0.467), Game.Shot(0.1), new[] { "show" },
             new[] { "click reviveButton", "wait 0.5", "show" }, Game.Shot(0.1), new[] { "show", "click reviveButton", "wait 0.5", "show" },
             Game.Shot(0.1), new[] { "click retryButton", "wait 0.5" }, Game.Shot(0.1), new[] { "show", "click shareButton", "click rateButton", "click homeButton", "wait 1", "show" }));
@@ -68,8 +69,7 @@ public class ScreenTests
     public void ShopShowsThePriceBuysWhenCoinsCoverItRefusesWhenShortAndTheSelectedHeroPlays()
     {
         using var game = new Game();
-        File.WriteAllText(Path.Combine(game.DataPath, "GameDb.json"),
-            "{\"dbDsVersion\": 2, \"curCoin\": 150, \"heroUnlock\": [true, false, false, false, false, false, false, false, false, false], \"themeID\": 5}");
+        game.SaveCoins(150);
         var screens = Game.Screens(game.Play(Game.Join(new[] { "wait 1", "click shopButton", "click HeroWizardButton", "show" },
             new[] { "click selectButton", "wait 0.1", "show", "click HeroRangerButton", "click selectButton", "wait 0.1", "show" },
             new[] { "click HeroWizardButton", "click selectButton", "wait 1" }, Game.StartRun, Game.Shot(0.45), new[] { "show" })));

@@ -19,7 +19,7 @@ public class StartTests
 
         var screens = Game.Screens(output);
         Assert.Contains("text bestText: BEST 0", screens[0]);
-        Assert.Contains("text coinCounter: 999999999", screens[0]);
+        Assert.Contains("text coinCounter: 0", screens[0]);
         Assert.Contains("button playButton [playButton] (disabled)", screens[0]);
         Assert.Contains("button playButton [playButton]", screens[1]);
     }
