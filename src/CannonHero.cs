@@ -54,7 +54,7 @@ public class CannonHero : Singleton<CannonHero>,IBaseGame
 	public int continueCount;
 
 	public bool isKillHero;
-	public bool isSuiccide;
+	public bool isSuicide;
 	public bool isScore;
 	public bool isHeadshot;
 	public bool isPaused;
@@ -135,7 +135,7 @@ public class CannonHero : Singleton<CannonHero>,IBaseGame
 		isHeadshot = false;
 		isGameOver = false;
 		isKillHero = false;
-		isSuiccide = false;
+		isSuicide = false;
 		isPaused = false;
 		isContinue = false;
 		bravo = 0;
@@ -221,7 +221,7 @@ public class CannonHero : Singleton<CannonHero>,IBaseGame
 					// A suicide is checked before a miss, and a miss before a score, so a pending
 					// score is ignored once the run is ending. Only a miss records heroDeadPos for
 					// a later continue.
-					if(isSuiccide)
+					if(isSuicide)
 					{
 						gameStatus = GameState.DEAD;
 					}
@@ -312,7 +312,7 @@ public class CannonHero : Singleton<CannonHero>,IBaseGame
 
 				case GameState.DEAD:
 					hero.CeaseFire();
-					if(isSuiccide)
+					if(isSuicide)
 					{
 						hero.Dead();
 						yield return new WaitForSeconds(0.5f);
@@ -339,7 +339,7 @@ public class CannonHero : Singleton<CannonHero>,IBaseGame
 					{
 						isGameOver = false;
 						isKillHero = false;
-						isSuiccide = false;
+						isSuicide = false;
 						hero.Reset();
 						hero.transform.localPosition = heroDeadPos;
 						isContinue = false;

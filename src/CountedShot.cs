@@ -54,7 +54,7 @@ public class CountedShot : MonoBehaviour {
 		}
 		else if (coll.gameObject.name.Contains("Hero"))
 		{
-			Singleton<CannonHero>.Instance.isSuiccide = true;
+			Singleton<CannonHero>.Instance.isSuicide = true;
 		}
 
 		Singleton<Rentelor.OGAudioMgr>.Instance.playSFX(Singleton<CannonHero>.Instance.explodeSFXAudio, "pitch", Random.Range(0.8f, 1.2f), "volume", 0.6f);

@@ -72,7 +72,7 @@ public class DarkFireball : MonoBehaviour {
 		else if (coll.gameObject.name.Contains ("Hero"))
 		{
 			// Hitting the hero sets a separate flag and does not set game over here.
-			Singleton<CannonHero>.Instance.isSuiccide = true;
+			Singleton<CannonHero>.Instance.isSuicide = true;
 		}
 
 		Singleton<Rentelor.OGAudioMgr>.Instance.playSFX(Singleton<CannonHero>.Instance.fireBurnSFXAudio, "pitch", Random.Range(0.8f, 1.2f), "volume", 0.8f);

@@ -82,7 +82,7 @@ public class Fireball : MonoBehaviour {
 		}
 		else if (coll.gameObject.name.Contains ("Hero"))
 		{
-			Singleton<CannonHero>.Instance.isSuiccide = true;
+			Singleton<CannonHero>.Instance.isSuicide = true;
 		}
 
 		Singleton<Rentelor.OGAudioMgr>.Instance.playSFX(Singleton<CannonHero>.Instance.fireBurnSFXAudio, "pitch", Random.Range(0.8f, 1.2f), "volume", 0.8f);

@@ -65,7 +65,7 @@ public class FireworkRocket : MonoBehaviour {
         else if (coll.gameObject.name.Contains("Hero")) {
             // Hitting the hero only raises the flag and still bursts, without ending the round
             // here.
-            Singleton<CannonHero>.Instance.isSuiccide = true;
+            Singleton<CannonHero>.Instance.isSuicide = true;
         }
 
         Singleton<OGAudioMgr>.Instance.playSFX(Singleton<CannonHero>.Instance.explodeSFXAudio, "pitch", UnityEngine.Random.Range(0.8f, 1.2f), "volume", 0.8f);

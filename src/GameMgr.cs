@@ -91,7 +91,7 @@ public class GameMgr : Singleton<GameMgr>
         OG.Tech.LevelScene_OnDisable();
     }
 
-    public void PasueGame()
+    public void PauseGame()
     {
         pauseScene.Open();
         // The game view is hidden and not closed, so ResumeGame can show it again as it was.

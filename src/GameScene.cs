@@ -30,7 +30,7 @@ public class GameScene : BaseScene
 	
 	public void OnPauseClicked () {
 		Singleton<OGAudioMgr>.Instance.playSFX(CannonHero.Instance.clickSFXAudio, "pitch", 1f, "volume", 1f);
-		OG.Root.PasueGame();
+		OG.Root.PauseGame();
 	}
 	
 	private void OnApplicationPause (bool pauseStatus)
@@ -39,7 +39,7 @@ public class GameScene : BaseScene
         // open the pause screen.
         if (pauseStatus && view.activeInHierarchy) 
 		{
-			OG.Root.PasueGame();
+			OG.Root.PauseGame();
         }
 	}
 }
