@@ -28,7 +28,7 @@ public class Bullet : MonoBehaviour {
             // Five effects spawn at one spot.
             for (int i = 0; i < 5; i++)
             {
-                GameObject exp = (GameObject)Instantiate(Singleton<CannonHero>.Instance.explodeObj);
+                GameObject exp = Instantiate(Singleton<CannonHero>.Instance.explodeObj);
                 exp.transform.position = this.transform.position;
             }
             Destroy(this.gameObject);

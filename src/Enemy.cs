@@ -89,7 +89,7 @@ public class Enemy : MonoBehaviour
 					{
 						gun.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward) ;
 						OGAudioMgr.Instance.playSFX(CannonHero.Instance.explodeSFXAudio, "pitch", 0.5f, "volume", 3f);
-						GameObject bulletObjIns = (GameObject)Instantiate(CannonHero.Instance.bulletObj);
+						GameObject bulletObjIns = Instantiate(CannonHero.Instance.bulletObj);
 						bulletObjIns.transform.position = gun.transform.position - gun.transform.right * 0.5f;
 						bulletObjIns.transform.rotation = gun.transform.rotation; 
 						// The bullet is pushed 800 units along the gun's negative local x axis,
@@ -99,7 +99,7 @@ public class Enemy : MonoBehaviour
 
 						for(int i=0; i<3; i++)
 						{
-							GameObject explodeObjIns = (GameObject)Instantiate(CannonHero.Instance.explodeObj);
+							GameObject explodeObjIns = Instantiate(CannonHero.Instance.explodeObj);
 							explodeObjIns.transform.position = gun.transform.position - gun.transform.right * 0.5f;
 						}
 
@@ -150,7 +150,7 @@ public class Enemy : MonoBehaviour
 
 		GetComponent<Animator>().enabled = false;
 
-		GameObject coinObjIns = (GameObject)Instantiate(CannonHero.Instance.coinObj);
+		GameObject coinObjIns = Instantiate(CannonHero.Instance.coinObj);
 		coinObjIns.transform.position = this.transform.position;
 		OGAudioMgr.Instance.playSFX(CannonHero.Instance.bonusSFXAudio, "pitch", 1f, "volume", 0.45f);
 		CannonHero.Instance.curScore += 2;
@@ -185,7 +185,7 @@ public class Enemy : MonoBehaviour
 		OGAudioMgr.Instance.playSFX(CannonHero.Instance.explodeSFXAudio, "pitch", Random.Range(0.8f, 1.2f), "volume", 0.8f);
 		for(int i=0; i<20; i++)
 		{
-			GameObject explodeObjIns = (GameObject)Instantiate(CannonHero.Instance.explodeObj);
+			GameObject explodeObjIns = Instantiate(CannonHero.Instance.explodeObj);
 			explodeObjIns.transform.position = this.transform.position + new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0);
 		}
 
@@ -207,7 +207,7 @@ public class Enemy : MonoBehaviour
 
 		for(int i=0; i<20; i++)
 		{
-			GameObject ashObjIns = (GameObject)Instantiate(CannonHero.Instance.ashObj);
+			GameObject ashObjIns = Instantiate(CannonHero.Instance.ashObj);
 			ashObjIns.transform.position = this.transform.position + new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(-0.2f, 0.2f), 0);
 			ashObjIns.GetComponent<Rigidbody2D>().AddForce(new Vector2(Random.Range(-25, 25), Random.Range(250, 400)));
 		}
@@ -223,7 +223,7 @@ public class Enemy : MonoBehaviour
 		GetComponent<Animator>().enabled = false;
 		GetComponent<Collider2D>().enabled = false;
 
-		GameObject coinObjIns = (GameObject)Instantiate(CannonHero.Instance.coinObj);
+		GameObject coinObjIns = Instantiate(CannonHero.Instance.coinObj);
 		coinObjIns.transform.position = this.transform.position;
 		OGAudioMgr.Instance.playSFX(CannonHero.Instance.scoreSFXAudio, "pitch", 1.1f, "volume", 0.45f);
 		CannonHero.Instance.curScore += 1;
@@ -238,7 +238,7 @@ public class Enemy : MonoBehaviour
 
 		for(int i=0; i<10; i++)
 		{
-			GameObject ashObjIns = (GameObject)Instantiate(CannonHero.Instance.ashObj);
+			GameObject ashObjIns = Instantiate(CannonHero.Instance.ashObj);
 			ashObjIns.transform.position = this.transform.position + new Vector3(Random.Range(-0.5f, 0.5f), Random.Range(-0.2f, 0.2f), 0);
 		}
 
@@ -256,31 +256,31 @@ public class Enemy : MonoBehaviour
 			// 100 of what remains. Example: the gem worth 4 drops 0.92 × 0.10 = 9.2% of the time.
 			if(Random.Range(0, 100) % 13 == 0)
 			{
-				GameObject coinObjIns = (GameObject)Instantiate(CannonHero.Instance.gem4Obj);
+				GameObject coinObjIns = Instantiate(CannonHero.Instance.gem4Obj);
 				coinObjIns.transform.position = this.transform.position;
 				coinObjIns.GetComponent<Coin>().SetPrice(5);
 			}
 			else if(Random.Range(0, 100) % 11 == 0)
 			{
-				GameObject coinObjIns = (GameObject)Instantiate(CannonHero.Instance.gem3Obj);
+				GameObject coinObjIns = Instantiate(CannonHero.Instance.gem3Obj);
 				coinObjIns.transform.position = this.transform.position;
 				coinObjIns.GetComponent<Coin>().SetPrice(4);
 			}
 			else if(Random.Range(0, 100) % 7 == 0)
 			{
-				GameObject coinObjIns = (GameObject)Instantiate(CannonHero.Instance.gem2Obj);
+				GameObject coinObjIns = Instantiate(CannonHero.Instance.gem2Obj);
 				coinObjIns.transform.position = this.transform.position;
 				coinObjIns.GetComponent<Coin>().SetPrice(3);
 			}
 			else if(Random.Range(0, 100) % 5 == 0)
 			{
-				GameObject coinObjIns = (GameObject)Instantiate(CannonHero.Instance.gem1Obj);
+				GameObject coinObjIns = Instantiate(CannonHero.Instance.gem1Obj);
 				coinObjIns.transform.position = this.transform.position;
 				coinObjIns.GetComponent<Coin>().SetPrice(2);
 			}
 			else 
 			{
-				GameObject coinObjIns = (GameObject)Instantiate(CannonHero.Instance.coinObj);
+				GameObject coinObjIns = Instantiate(CannonHero.Instance.coinObj);
 				coinObjIns.transform.position = this.transform.position;
 				coinObjIns.GetComponent<Coin>().SetPrice(1);
 			}

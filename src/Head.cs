@@ -15,7 +15,7 @@ public class Head : MonoBehaviour {
             Singleton<CannonHero>.Instance.isHeadshot = true;
 
             for (int i = 0; i < 20; i++) {
-                GameObject tempObj = (GameObject)Instantiate (Singleton<CannonHero>.Instance.smokeObj);
+                GameObject tempObj = Instantiate (Singleton<CannonHero>.Instance.smokeObj);
                 tempObj.transform.position = transform.position;
 
                 tempObj.GetComponent<SpriteRenderer> ().color = Color.black;

@@ -51,7 +51,7 @@ public class HeroAgent : Hero {
 			OGAudioMgr.Instance.playSFX(CannonHero.Instance.sniperSFXAudio, "pitch", Random.Range(0.75f, 1.25f), "volume", 0.5f);
 		}
 
-		GameObject snipe = Instantiate (CannonHero.Instance.sniperBulletObj) as GameObject;
+		GameObject snipe = Instantiate (CannonHero.Instance.sniperBulletObj);
 		snipe.transform.position = firePoint.transform.position;
 		snipe.transform.rotation = gun.transform.rotation;
 
@@ -64,7 +64,7 @@ public class HeroAgent : Hero {
 		isAction = false;
 
 		for (int i = 0; i < 3; i++) {
-			snipe = Instantiate (CannonHero.Instance.explodeObj) as GameObject;
+			snipe = Instantiate (CannonHero.Instance.explodeObj);
 			snipe.transform.position = firePoint.transform.position;
 		}
 
@@ -88,12 +88,12 @@ public class HeroAgent : Hero {
 		gun.transform.parent = null;
 
 		for (int i = 0; i < 10; i++) {
-			GameObject ex = Instantiate (CannonHero.Instance.explodeObj) as GameObject;
+			GameObject ex = Instantiate (CannonHero.Instance.explodeObj);
 			ex.transform.position = transform.position;
 		}
 
 		for (int i = 0; i < 10; i++) {
-			GameObject ash = Instantiate (CannonHero.Instance.ashObj) as GameObject;
+			GameObject ash = Instantiate (CannonHero.Instance.ashObj);
 			ash.transform.position = transform.position + 
 				new Vector3 (Random.Range(-0.5f, 0.5f), Random.Range(-0.2f, 0.2f), 0);
 		}

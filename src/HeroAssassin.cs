@@ -53,7 +53,7 @@ public class HeroAssassin : Hero {
 		// Must be set before any bullet is spawned, because each one calls ShotEnd to count down
 		// this number.
 		shotNum = 3;
-		SnipeX snipe = (Instantiate (CannonHero.Instance.sniperXBulletObj) as GameObject).GetComponent<SnipeX>();
+		SnipeX snipe = Instantiate (CannonHero.Instance.sniperXBulletObj).GetComponent<SnipeX>();
 		snipe.transform.position = firePoint.transform.position;
 		snipe.transform.rotation = gun.transform.rotation;
 
@@ -64,7 +64,7 @@ public class HeroAssassin : Hero {
 		Vector3 f = Quaternion.AngleAxis(snipe.transform.rotation.eulerAngles.z, Vector3.forward) * new Vector3(fireForce, 0, 0);
 		snipe.GetComponent<Rigidbody2D>().AddForce(f);
 
-		snipe = (Instantiate (CannonHero.Instance.sniperXBulletObj) as GameObject).GetComponent<SnipeX>();
+		snipe = Instantiate (CannonHero.Instance.sniperXBulletObj).GetComponent<SnipeX>();
 		snipe.transform.position = firePoint.transform.position;
 		snipe.transform.rotation = gun.transform.rotation;
 		// The two side bullets lean 1 degree either way and get a random force from 500 to 1000,
@@ -76,7 +76,7 @@ public class HeroAssassin : Hero {
 		f = Quaternion.AngleAxis(snipe.transform.rotation.eulerAngles.z, Vector3.forward) * new Vector3(Random.Range(fireForce/2, fireForce), 0, 0);
 		snipe.GetComponent<Rigidbody2D>().AddForce(f);
 
-		snipe = (Instantiate (CannonHero.Instance.sniperXBulletObj) as GameObject).GetComponent<SnipeX>();
+		snipe = Instantiate (CannonHero.Instance.sniperXBulletObj).GetComponent<SnipeX>();
 		snipe.transform.position = firePoint.transform.position;
 		snipe.transform.rotation = gun.transform.rotation;
 		snipe.transform.Rotate(Vector3.back, -1);
@@ -90,7 +90,7 @@ public class HeroAssassin : Hero {
 		isAction = false;
 
 		for (int i = 0; i < 10; i++) {
-			GameObject snipeX = Instantiate (CannonHero.Instance.explodeObj) as GameObject;
+			GameObject snipeX = Instantiate (CannonHero.Instance.explodeObj);
 			snipeX.transform.position = firePoint.transform.position;
 			// Pushes the muzzle effects mostly forward (x 40 to 80) with a vertical scatter of up
 			// to 80 each way.
@@ -127,12 +127,12 @@ public class HeroAssassin : Hero {
 		gun.transform.parent = null;
 
 		for (int i = 0; i < 10; i++) {
-			GameObject ex = Instantiate (CannonHero.Instance.explodeObj) as GameObject;
+			GameObject ex = Instantiate (CannonHero.Instance.explodeObj);
 			ex.transform.position = transform.position;
 		}
 
 		for (int i = 0; i < 10; i++) {
-			GameObject ash = Instantiate (CannonHero.Instance.ashObj) as GameObject;
+			GameObject ash = Instantiate (CannonHero.Instance.ashObj);
 			ash.transform.position = transform.position + 
 				new Vector3 (Random.Range(-0.5f, 0.5f), Random.Range(-0.2f, 0.2f), 0);
 		}

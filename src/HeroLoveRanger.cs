@@ -41,7 +41,7 @@ public class HeroLoveRanger : Hero {
 			// too early or never fires.
 			shotNum = 3;
 
-			LaserBall snipe = (Instantiate (CannonHero.Instance.laserBallObj) as GameObject).GetComponent<LaserBall>();
+			LaserBall snipe = Instantiate (CannonHero.Instance.laserBallObj).GetComponent<LaserBall>();
 			snipe.transform.position = firePoint.transform.position;
 			snipe.transform.rotation = gun.transform.rotation;
 
@@ -50,7 +50,7 @@ public class HeroLoveRanger : Hero {
 			Vector3 f = Quaternion.AngleAxis(gun.transform.rotation.eulerAngles.z, Vector3.forward) * new Vector3(600, 0, 0);
 			snipe.GetComponent<Rigidbody2D>().AddForce(f);
 
-			snipe = (Instantiate (CannonHero.Instance.laserBallObj) as GameObject).GetComponent<LaserBall>();
+			snipe = Instantiate (CannonHero.Instance.laserBallObj).GetComponent<LaserBall>();
 			snipe.transform.position = firePoint.transform.position;
 			snipe.transform.rotation = gun.transform.rotation;
 			// The side balls lean 10 degrees either way, and their force follows that rotation,
@@ -62,7 +62,7 @@ public class HeroLoveRanger : Hero {
 			f = Quaternion.AngleAxis(snipe.transform.rotation.eulerAngles.z, Vector3.forward) * new Vector3(600, 0, 0);
 			snipe.GetComponent<Rigidbody2D>().AddForce(f);
 
-			snipe = (Instantiate (CannonHero.Instance.laserBallObj) as GameObject).GetComponent<LaserBall>();
+			snipe = Instantiate (CannonHero.Instance.laserBallObj).GetComponent<LaserBall>();
 			snipe.transform.position = firePoint.transform.position;
 			snipe.transform.rotation = gun.transform.rotation;
 			snipe.transform.Rotate(Vector3.back, -10);
@@ -74,7 +74,7 @@ public class HeroLoveRanger : Hero {
 		}else{
 			shotNum = 1;
 
-			LaserBall snipe = (Instantiate (CannonHero.Instance.laserBallObj) as GameObject).GetComponent<LaserBall>();
+			LaserBall snipe = Instantiate (CannonHero.Instance.laserBallObj).GetComponent<LaserBall>();
 			snipe.transform.position = firePoint.transform.position;
 			snipe.transform.rotation = gun.transform.rotation;
 
@@ -115,12 +115,12 @@ public class HeroLoveRanger : Hero {
 		gun.transform.parent = null;
 
 		for (int i = 0; i < 10; i++) {
-			GameObject ex = Instantiate (CannonHero.Instance.explodeObj) as GameObject;
+			GameObject ex = Instantiate (CannonHero.Instance.explodeObj);
 			ex.transform.position = transform.position;
 		}
 
 		for (int i = 0; i < 10; i++) {
-			GameObject ash = Instantiate (CannonHero.Instance.ashObj) as GameObject;
+			GameObject ash = Instantiate (CannonHero.Instance.ashObj);
 			ash.transform.position = transform.position + 
 				new Vector3 (Random.Range(-0.5f, 0.5f), Random.Range(-0.2f, 0.2f), 0);
 		}

@@ -67,7 +67,7 @@ public class HeroMarauder : Hero {
 			}
 
 			//发射鲨鱼导弹
-			SharkRocket shark = (Instantiate (CannonHero.Instance.sharkRocketObj) as GameObject).GetComponent<SharkRocket>();
+			SharkRocket shark = Instantiate (CannonHero.Instance.sharkRocketObj).GetComponent<SharkRocket>();
 			// The turn builds up over the volley: 0, then 2, then 4 more degrees, which fans the
 			// rockets out. The gun keeps this rotation afterwards.
 			gun.transform.Rotate (Vector3.back, -deg);
@@ -80,7 +80,7 @@ public class HeroMarauder : Hero {
 			shark.GetComponent<Rigidbody2D>().AddForce(f);
 
 			for (int i = 0; i < 5; i++) {
-				GameObject snipeX = Instantiate (CannonHero.Instance.explodeObj) as GameObject;
+				GameObject snipeX = Instantiate (CannonHero.Instance.explodeObj);
 				snipeX.transform.position = firePoint.transform.position;
 			}
 
@@ -123,12 +123,12 @@ public class HeroMarauder : Hero {
         gun.transform.parent = null;
 
         for (int i = 0; i < 10; i++) {
-			GameObject ex = Instantiate (CannonHero.Instance.explodeObj) as GameObject;
+			GameObject ex = Instantiate (CannonHero.Instance.explodeObj);
 			ex.transform.position = transform.position;
 		}
 
 		for (int i = 0; i < 10; i++) {
-			GameObject ash = Instantiate (CannonHero.Instance.ashObj) as GameObject;
+			GameObject ash = Instantiate (CannonHero.Instance.ashObj);
 			ash.transform.position = transform.position + 
 				new Vector3 (Random.Range(-0.5f, 0.5f), Random.Range(-0.2f, 0.2f), 0);
 		}

@@ -34,7 +34,7 @@ public class HeroPharaoh : Hero {
 		}
 
 		//发射
-		GameObject beam = Instantiate (CannonHero.Instance.darkFireballObj) as GameObject;
+		GameObject beam = Instantiate (CannonHero.Instance.darkFireballObj);
 		beam.transform.position = firePoint.transform.position;
 		beam.transform.rotation = gun.transform.rotation;
 		if(IsOnBravoFire()) {
@@ -49,7 +49,7 @@ public class HeroPharaoh : Hero {
 		isAction = false;
 
 		for (int i = 0; i < 5; i++) {
-			GameObject snipeX = Instantiate (CannonHero.Instance.smokeObj) as GameObject;
+			GameObject snipeX = Instantiate (CannonHero.Instance.smokeObj);
 			snipeX.transform.position = firePoint.transform.position;
 			snipeX.GetComponent<Rigidbody2D> ().AddForce (
 				new Vector2 (Random.Range(-50, 100), Random.Range(-50, 100))
@@ -89,12 +89,12 @@ public class HeroPharaoh : Hero {
 		gun.transform.parent = null;
 
 		for (int i = 0; i < 10; i++) {
-			GameObject ex = Instantiate (CannonHero.Instance.explodeObj) as GameObject;
+			GameObject ex = Instantiate (CannonHero.Instance.explodeObj);
 			ex.transform.position = transform.position;
 		}
 
 		for (int i = 0; i < 10; i++) {
-			GameObject ash = Instantiate (CannonHero.Instance.ashObj) as GameObject;
+			GameObject ash = Instantiate (CannonHero.Instance.ashObj);
 			ash.transform.position = transform.position + 
 				new Vector3 (Random.Range(-0.5f, 0.5f), Random.Range(-0.2f, 0.2f), 0);
 		}

@@ -48,7 +48,7 @@ public class HeroWitch : Hero
 
 		for (int i = 0; i < 10; i++)
 		{
-			_electricBall = Instantiate(Singleton<CannonHero>.Instance.lightningSmokeObj);;
+			_electricBall = Instantiate(Singleton<CannonHero>.Instance.lightningSmokeObj);
 			_electricBall.transform.localScale *= Random.Range(0.3f, 0.5f);
             if (IsOnBravoFire())
             {

@@ -96,7 +96,7 @@ public class OGStatsDb {
 	public int accumAppTimeInMinutes {
 		get {
 			// Whole minutes, truncated; 119 seconds gives 1.
-			return (int)Mathf.FloorToInt(accumAppTimeInSeconds / 60f);
+			return Mathf.FloorToInt(accumAppTimeInSeconds / 60f);
 		}
 	}
 	public int accumAppTimeInMinutesRounded {

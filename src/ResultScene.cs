@@ -141,7 +141,7 @@ public class ResultScene : BaseScene
         // lower-pitched click (0.5) signals the refusal.
         if (Root.coinCounter.SubCoin(revivePrice))
         {
-            Singleton<OGAudioMgr>.Instance.playSFX(CannonHero.Instance.subCoinSFXAudio, new object[] { "pitch", 1f, "volume", 1f });
+            Singleton<OGAudioMgr>.Instance.playSFX(CannonHero.Instance.subCoinSFXAudio, "pitch", 1f, "volume", 1f);
             Root.ReviveGame();
 
             // Log coin spent revive
@@ -149,31 +149,31 @@ public class ResultScene : BaseScene
         }
         else
         {
-            Singleton<OGAudioMgr>.Instance.playSFX(CannonHero.Instance.clickSFXAudio, new object[] { "pitch", 0.5f, "volume", 1f });
+            Singleton<OGAudioMgr>.Instance.playSFX(CannonHero.Instance.clickSFXAudio, "pitch", 0.5f, "volume", 1f);
         }
     }
 
     public void OnRetryClicked()
     {
-        Singleton<OGAudioMgr>.Instance.playSFX(CannonHero.Instance.clickSFXAudio, new object[] { "pitch", 1f, "volume", 1f });
+        Singleton<OGAudioMgr>.Instance.playSFX(CannonHero.Instance.clickSFXAudio, "pitch", 1f, "volume", 1f);
         Root.RetryGame();
     }
 
     public void OnHomeClicked() 
     {
-        Singleton<OGAudioMgr>.Instance.playSFX(CannonHero.Instance.clickSFXAudio, new object[] { "pitch", 1f, "volume", 1f });
+        Singleton<OGAudioMgr>.Instance.playSFX(CannonHero.Instance.clickSFXAudio, "pitch", 1f, "volume", 1f);
         Root.EnterHome();
     }
 
     public void OnRateClicked()
     {
-        Singleton<OGAudioMgr>.Instance.playSFX(CannonHero.Instance.clickSFXAudio, new object[] { "pitch", 1f, "volume", 1f });
+        Singleton<OGAudioMgr>.Instance.playSFX(CannonHero.Instance.clickSFXAudio, "pitch", 1f, "volume", 1f);
 		RateUs.ShowNonincentRateUs ();
     }
 
     public void OnShareClicked()
     {
-        Singleton<OGAudioMgr>.Instance.playSFX(CannonHero.Instance.clickSFXAudio, new object[] { "pitch", 1f, "volume", 1f });
+        Singleton<OGAudioMgr>.Instance.playSFX(CannonHero.Instance.clickSFXAudio, "pitch", 1f, "volume", 1f);
 
         // LastScore was set in Open, so the shared text carries this round's score.
         string msg = string.Format(OGConstant.OGNativeShareMessage, Stats.db.LastScore);
@@ -182,7 +182,7 @@ public class ResultScene : BaseScene
 
     public void OnShopClicked()
     {
-        Singleton<OGAudioMgr>.Instance.playSFX(CannonHero.Instance.clickSFXAudio, new object[] { "pitch", 1f, "volume", 1f });
+        Singleton<OGAudioMgr>.Instance.playSFX(CannonHero.Instance.clickSFXAudio, "pitch", 1f, "volume", 1f);
         Root.EnterShop();
     }
 }
