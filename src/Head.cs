@@ -15,13 +15,13 @@ public class Head : MonoBehaviour {
             Singleton<CannonHero>.Instance.isHeadshot = true;
 
             for (int i = 0; i < 20; i++) {
-                GameObject tempObj = Instantiate (Singleton<CannonHero>.Instance.smokeObj);
-                tempObj.transform.position = transform.position;
+                GameObject smoke = Instantiate (Singleton<CannonHero>.Instance.smokeObj);
+                smoke.transform.position = transform.position;
 
-                tempObj.GetComponent<SpriteRenderer> ().color = Color.black;
-                tempObj.GetComponent<Smoke> ().type = Smoke.Type.SHRINK;
-                tempObj.GetComponent<Rigidbody2D> ().gravityScale = 1.25f;
-                tempObj.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (Random.Range (-25, 25), Random.Range (250, 400)));
+                smoke.GetComponent<SpriteRenderer> ().color = Color.black;
+                smoke.GetComponent<Smoke> ().type = Smoke.Type.SHRINK;
+                smoke.GetComponent<Rigidbody2D> ().gravityScale = 1.25f;
+                smoke.GetComponent<Rigidbody2D> ().AddForce (new Vector2 (Random.Range (-25, 25), Random.Range (250, 400)));
             }
 
             // Destroying the head means each head can score at most one headshot.

@@ -90,11 +90,11 @@ public class HeroAssassin : Hero {
 		isAction = false;
 
 		for (int i = 0; i < 10; i++) {
-			GameObject snipeX = Instantiate (CannonHero.Instance.explodeObj);
-			snipeX.transform.position = firePoint.transform.position;
+			GameObject explode = Instantiate (CannonHero.Instance.explodeObj);
+			explode.transform.position = firePoint.transform.position;
 			// Pushes the muzzle effects mostly forward (x 40 to 80) with a vertical scatter of up
 			// to 80 each way.
-			snipeX.GetComponent<Rigidbody2D> ().AddForce (
+			explode.GetComponent<Rigidbody2D> ().AddForce (
 				new Vector2 (Random.Range(40, 80), Random.Range(-80, 80))
 			);
 		}

@@ -41,47 +41,47 @@ public class HeroLoveRanger : Hero {
 			// too early or never fires.
 			shotNum = 3;
 
-			LaserBall snipe = Instantiate (CannonHero.Instance.laserBallObj).GetComponent<LaserBall>();
-			snipe.transform.position = firePoint.transform.position;
-			snipe.transform.rotation = gun.transform.rotation;
+			LaserBall ball = Instantiate (CannonHero.Instance.laserBallObj).GetComponent<LaserBall>();
+			ball.transform.position = firePoint.transform.position;
+			ball.transform.rotation = gun.transform.rotation;
 
-			snipe.OnShotEnd = ShotEnd;
+			ball.OnShotEnd = ShotEnd;
 
 			Vector3 f = Quaternion.AngleAxis(gun.transform.rotation.eulerAngles.z, Vector3.forward) * new Vector3(600, 0, 0);
-			snipe.GetComponent<Rigidbody2D>().AddForce(f);
+			ball.GetComponent<Rigidbody2D>().AddForce(f);
 
-			snipe = Instantiate (CannonHero.Instance.laserBallObj).GetComponent<LaserBall>();
-			snipe.transform.position = firePoint.transform.position;
-			snipe.transform.rotation = gun.transform.rotation;
+			ball = Instantiate (CannonHero.Instance.laserBallObj).GetComponent<LaserBall>();
+			ball.transform.position = firePoint.transform.position;
+			ball.transform.rotation = gun.transform.rotation;
 			// The side balls lean 10 degrees either way, and their force follows that rotation,
 			// which fans the three out.
-			snipe.transform.Rotate(Vector3.back, 10);
+			ball.transform.Rotate(Vector3.back, 10);
 
-			snipe.OnShotEnd = ShotEnd;
+			ball.OnShotEnd = ShotEnd;
 
-			f = Quaternion.AngleAxis(snipe.transform.rotation.eulerAngles.z, Vector3.forward) * new Vector3(600, 0, 0);
-			snipe.GetComponent<Rigidbody2D>().AddForce(f);
+			f = Quaternion.AngleAxis(ball.transform.rotation.eulerAngles.z, Vector3.forward) * new Vector3(600, 0, 0);
+			ball.GetComponent<Rigidbody2D>().AddForce(f);
 
-			snipe = Instantiate (CannonHero.Instance.laserBallObj).GetComponent<LaserBall>();
-			snipe.transform.position = firePoint.transform.position;
-			snipe.transform.rotation = gun.transform.rotation;
-			snipe.transform.Rotate(Vector3.back, -10);
+			ball = Instantiate (CannonHero.Instance.laserBallObj).GetComponent<LaserBall>();
+			ball.transform.position = firePoint.transform.position;
+			ball.transform.rotation = gun.transform.rotation;
+			ball.transform.Rotate(Vector3.back, -10);
 
-			snipe.OnShotEnd = ShotEnd;
+			ball.OnShotEnd = ShotEnd;
 
-			f = Quaternion.AngleAxis(snipe.transform.rotation.eulerAngles.z, Vector3.forward) * new Vector3(600, 0, 0);
-			snipe.GetComponent<Rigidbody2D>().AddForce(f);
+			f = Quaternion.AngleAxis(ball.transform.rotation.eulerAngles.z, Vector3.forward) * new Vector3(600, 0, 0);
+			ball.GetComponent<Rigidbody2D>().AddForce(f);
 		}else{
 			shotNum = 1;
 
-			LaserBall snipe = Instantiate (CannonHero.Instance.laserBallObj).GetComponent<LaserBall>();
-			snipe.transform.position = firePoint.transform.position;
-			snipe.transform.rotation = gun.transform.rotation;
+			LaserBall ball = Instantiate (CannonHero.Instance.laserBallObj).GetComponent<LaserBall>();
+			ball.transform.position = firePoint.transform.position;
+			ball.transform.rotation = gun.transform.rotation;
 
-			snipe.OnShotEnd = ShotEnd;
+			ball.OnShotEnd = ShotEnd;
 
 			Vector3 f = Quaternion.AngleAxis(gun.transform.rotation.eulerAngles.z, Vector3.forward) * new Vector3(600, 0, 0);
-			snipe.GetComponent<Rigidbody2D>().AddForce(f);
+			ball.GetComponent<Rigidbody2D>().AddForce(f);
 		}
 
 		isFire = true;

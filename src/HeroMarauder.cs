@@ -80,8 +80,8 @@ public class HeroMarauder : Hero {
 			shark.GetComponent<Rigidbody2D>().AddForce(f);
 
 			for (int i = 0; i < 5; i++) {
-				GameObject snipeX = Instantiate (CannonHero.Instance.explodeObj);
-				snipeX.transform.position = firePoint.transform.position;
+				GameObject explode = Instantiate (CannonHero.Instance.explodeObj);
+				explode.transform.position = firePoint.transform.position;
 			}
 
 			gun.transform.localPosition -= new Vector3 (0.25f, 0, 0);

@@ -34,41 +34,41 @@ public class HeroPharaoh : Hero {
 		}
 
 		//发射
-		GameObject beam = Instantiate (CannonHero.Instance.darkFireballObj);
-		beam.transform.position = firePoint.transform.position;
-		beam.transform.rotation = gun.transform.rotation;
+		GameObject fireball = Instantiate (CannonHero.Instance.darkFireballObj);
+		fireball.transform.position = firePoint.transform.position;
+		fireball.transform.rotation = gun.transform.rotation;
 		if(IsOnBravoFire()) {
 			// Only the look gets bigger here; the force stays at 250 in both modes.
-			beam.transform.localScale *= 1.5f;
+			fireball.transform.localScale *= 1.5f;
 		}
 
 		Vector3 f = Quaternion.AngleAxis(gun.transform.rotation.eulerAngles.z, Vector3.forward) * new Vector3(fireForce, 0, 0);
-		beam.GetComponent<Rigidbody2D>().AddForce(f);
+		fireball.GetComponent<Rigidbody2D>().AddForce(f);
 
 		isFire = true;
 		isAction = false;
 
 		for (int i = 0; i < 5; i++) {
-			GameObject snipeX = Instantiate (CannonHero.Instance.smokeObj);
-			snipeX.transform.position = firePoint.transform.position;
-			snipeX.GetComponent<Rigidbody2D> ().AddForce (
+			GameObject smoke = Instantiate (CannonHero.Instance.smokeObj);
+			smoke.transform.position = firePoint.transform.position;
+			smoke.GetComponent<Rigidbody2D> ().AddForce (
 				new Vector2 (Random.Range(-50, 100), Random.Range(-50, 100))
 			);
 			// Gives roughly half the smoke black expanding puffs and the rest orange shrinking
 			// puffs, with green from 0.1 to 0.9.
 			if (Random.Range (0, 100) % 2 == 0) {
-				snipeX.GetComponent<SpriteRenderer> ().color = Color.black;
-				snipeX.GetComponent<Smoke> ().type = Smoke.Type.EXPAND;
+				smoke.GetComponent<SpriteRenderer> ().color = Color.black;
+				smoke.GetComponent<Smoke> ().type = Smoke.Type.EXPAND;
 			} else {
-				snipeX.GetComponent<SpriteRenderer> ().color = new Color (
+				smoke.GetComponent<SpriteRenderer> ().color = new Color (
 					1f,
 					0.5f + Random.Range (-0.4f, 0.4f),
 					0f, 1.0f
 				);
-				snipeX.GetComponent<Smoke> ().type = Smoke.Type.SHRINK;
+				smoke.GetComponent<Smoke> ().type = Smoke.Type.SHRINK;
 			}
 			if(IsOnBravoFire()) {
-				snipeX.transform.localScale *= 1.5f;
+				smoke.transform.localScale *= 1.5f;
 			}
 		}
 

@@ -103,23 +103,23 @@ public class HeroReaper : Hero
                 Singleton<Rentelor.OGAudioMgr>.Instance.playSFX(Singleton<CannonHero>.Instance.cannonSFXAudio, "pitch", Random.Range(1.5f, 2f), "volume", 0.6f);
 
 
-            ReaperBullet reaper = Instantiate(Singleton<CannonHero>.Instance.reaperBulletObj).GetComponent<ReaperBullet>();
+            ReaperBullet bullet = Instantiate(Singleton<CannonHero>.Instance.reaperBulletObj).GetComponent<ReaperBullet>();
 			
 		    // The gun turns 1 degree clockwise before every shot, and the turns add up. A normal
 		    // burst sweeps 5 degrees, a special one 15.
 		    gun.transform.Rotate(Vector3.back, deg);
 
-			reaper.transform.position = firePoint.transform.position;
-			reaper.transform.rotation = gun.transform.rotation;
+			bullet.transform.position = firePoint.transform.position;
+			bullet.transform.rotation = gun.transform.rotation;
 			// Each bullet reports back through ShotEnd, which is how the round knows when the
 			// whole burst has finished.
-			reaper.OnShotEnd = this.ShotEnd;
+			bullet.OnShotEnd = this.ShotEnd;
 
 			// The force points along the bullet's Z angle. At 90 degrees, for example, 1100 along
 			// X becomes 1100 straight up.
-			Vector3 gunForce = Quaternion.AngleAxis(reaper.transform.rotation.eulerAngles.z, Vector3.forward) * new Vector3(fireForce, 0f, 0f);
+			Vector3 gunForce = Quaternion.AngleAxis(bullet.transform.rotation.eulerAngles.z, Vector3.forward) * new Vector3(fireForce, 0f, 0f);
 			
-			reaper.GetComponent<Rigidbody2D>().AddForce(gunForce);
+			bullet.GetComponent<Rigidbody2D>().AddForce(gunForce);
 			
 
 			for(int i = 0; i < 2; ++i)
