@@ -87,7 +87,7 @@ public class GameDb
                         Datastore.db.heroUsedIdx = 0;
 
                         // Initial money
-                        Datastore.db.curCoin = 0;
+                        Datastore.db.curCoin = OGConstant.initialCoin;
 
                         // Turn on sounds
                         Datastore.db.isSoundOff = false;

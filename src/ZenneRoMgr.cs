@@ -135,7 +135,7 @@ public class ZenneRoMgr : Singleton<ZenneRoMgr> {
    void OGMmediaAdInit () {
       try {      
          OG.MmediaAd.LogEnabled = Debug.isDebugBuild;
-         OG.MmediaAd.Init(OGConstant.MMediaAdIOSBannerApId, OGConstant.MMediaAdIOSRectangleApId, OGConstant.MMediaAdIOSInterstitialApId, OGConstant.MMediaAdAndroidBannerApId, OGConstant.MMediaAdAndroidRectangleApId, OGConstant.MMediaAdAndroidInterstitialApId, false, 45);
+         OG.MmediaAd.Init(OGConstant.MMediaAdIOSBannerApId, OGConstant.MMediaAdIOSRectangleApId, OGConstant.MMediaAdIOSInterstitialApId, OGConstant.MMediaAdAndroidBannerApId, OGConstant.MMediaAdAndroidRectangleApId, OGConstant.MMediaAdAndroidInterstitialApId, false, OGConstant.MMediaBannerAutoRefreshIntervalInSeconds);
          MmediaAdAgent.OnLeaveApplication += OnBannerClickedLeavingApp;
          MmediaAdAgent.OnPresentScreen += OnBannerClickedLeavingApp;
          MmediaAdAgent.OnDismissScreen += OnBannerClickedReturningToApp;
